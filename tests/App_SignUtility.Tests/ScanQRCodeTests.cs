@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
-using App_SignUtility;
 using Xunit;
 using zzhlapp_client.Business.Dto;
 

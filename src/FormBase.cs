@@ -84,9 +84,11 @@ namespace App_SignUtility
             }
             if (formWindowState == FormWindowState.Maximized)
             {
-                // Capping MaximumSize at the primary screen's working area keeps a borderless
-                // maximised window off the taskbar.
-                base.MaximumSize = new Size(Screen.PrimaryScreen.WorkingArea.Width, Screen.PrimaryScreen.WorkingArea.Height);
+                // Maximising to the working area of the form's own screen, placed from that screen's
+                // origin as Windows expects, keeps a borderless maximised window off the taskbar.
+                Screen screen = Screen.FromRectangle(base.Bounds);
+                base.MaximumSize = new Size(screen.WorkingArea.Width, screen.WorkingArea.Height);
+                base.MaximizedBounds = new Rectangle(screen.WorkingArea.X - screen.Bounds.X, screen.WorkingArea.Y - screen.Bounds.Y, screen.WorkingArea.Width, screen.WorkingArea.Height);
                 base.WindowState = FormWindowState.Maximized;
                 buttonMax.Text = "□";
             }
@@ -110,8 +112,8 @@ namespace App_SignUtility
             panelLeft.MouseMove += FormBorder_MouseMove;
             panelRight.MouseDown += FormBorder_MouseDown;
             panelRight.MouseMove += FormBorder_MouseMove;
-            // Double-clicking the header or title toggles maximise. Double-clicking the icon
-            // closes the form.
+            // Double-clicking the header or title toggles maximise where the maximise button shows.
+            // Double-clicking the icon closes the form.
             panelHeader.DoubleClick += Form_Max;
             panelHeader.MouseDown += FormHeader_MouseDown;
             panelHeader.MouseMove += FormHeader_MouseMove;
@@ -130,9 +132,11 @@ namespace App_SignUtility
 
         private void Form_Max(object sender, EventArgs e)
         {
-            if (base.WindowState == FormWindowState.Normal)
+            if (base.WindowState == FormWindowState.Normal && buttonMax.Visible)
             {
-                base.MaximumSize = new Size(Screen.PrimaryScreen.WorkingArea.Width, Screen.PrimaryScreen.WorkingArea.Height);
+                Screen screen = Screen.FromRectangle(base.Bounds);
+                base.MaximumSize = new Size(screen.WorkingArea.Width, screen.WorkingArea.Height);
+                base.MaximizedBounds = new Rectangle(screen.WorkingArea.X - screen.Bounds.X, screen.WorkingArea.Y - screen.Bounds.Y, screen.WorkingArea.Width, screen.WorkingArea.Height);
                 base.WindowState = FormWindowState.Maximized;
                 buttonMax.Text = "□";
             }
@@ -170,6 +174,11 @@ namespace App_SignUtility
                 // Converting to form client coordinates gives the same grab offset whichever
                 // header child was pressed.
                 formMouseDown = PointToClient(control.PointToScreen(e.Location));
+                // Dragging restores a maximised form, so the grab keeps its share of the width.
+                if (base.WindowState == FormWindowState.Maximized)
+                {
+                    formMouseDown.X = formMouseDown.X * base.RestoreBounds.Width / base.Width;
+                }
             }
         }
 

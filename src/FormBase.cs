@@ -17,7 +17,7 @@ namespace App_SignUtility
 
         private Size formSize;
 
-        private IContainer components;
+        private IContainer components = null;
 
         private Panel panelLeft;
 

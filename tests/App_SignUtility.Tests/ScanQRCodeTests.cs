@@ -12,7 +12,7 @@ using zzhlapp_client.Business.Dto;
 namespace App_SignUtility.Tests
 {
     /// <summary>
-    /// The scan jobs, each through FormScanQRCode shown as a dialog against the stand-in service,
+    /// The scan flows, each through FormScanQRCode shown as a dialog against the stand-in service,
     /// with the test playing the phone app over HTTP.
     /// </summary>
     public class ScanQRCodeTests : IDisposable
@@ -50,7 +50,7 @@ namespace App_SignUtility.Tests
 
         /// <summary>
         /// Shows the dialog; every 100 ms the next step runs on the UI thread until it returns
-        /// true. A dialog still open 20 s on is closed and the test fails, so a broken job
+        /// true. A dialog still open 20 s on is closed and the test fails, so a broken flow
         /// does not hang.
         /// </summary>
         internal static DialogResult ShowDialog(Form form, params Func<bool>[] steps)
